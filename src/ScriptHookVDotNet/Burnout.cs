@@ -17,6 +17,7 @@ public class Burnout : Script
         private float colorcode1;
         private float colorcode2;
         private float colorcode3;
+        private int ptfx;
 
         public Burnout()
             
@@ -39,9 +40,6 @@ public class Burnout : Script
             if (e.KeyCode == toggleKey)
             {
 
-                OnBurnoutOf = !OnBurnoutOf;
-                
-                Function.Call(Hash.SET_VEHICLE_BURNOUT, veh, OnBurnoutOf);//Toggle the burnout
                 player = Game.Player.Character; //Set ped to player
                 if (player.IsInVehicle()) //if in vehicle
                 {
@@ -54,6 +52,9 @@ public class Burnout : Script
                 {
                     BurnoutOn = false;
                 }
+                OnBurnoutOf = BurnoutOn && player.IsInVehicle();
+                if (veh != null)
+                    Function.Call(Hash.SET_VEHICLE_BURNOUT, veh, OnBurnoutOf);//Toggle the burnout
             }
 
             if (player != null && !player.IsInVehicle()) //If ped is not in vehicle 
@@ -75,10 +76,11 @@ public class Burnout : Script
                       
                     {
                         Function.Call(Hash.USE_PARTICLE_FX_ASSET, "scr_carsteal4");
-                        Function.Call<Int32>(Hash.START_PARTICLE_FX_LOOPED_ON_ENTITY, "scr_carsteal4_wheel_burnout", veh, -0.50f, -1.80f, 0.20f, 0, 0.0f, 0.0f, ptfxscale, 0, 1, 0); //Starts the ptfx
+                        if (ptfx == 0)
+                            ptfx = Function.Call<Int32>(Hash.START_PARTICLE_FX_LOOPED_ON_ENTITY, "scr_carsteal4_wheel_burnout", veh, -0.50f, -1.80f, 0.20f, 0, 0.0f, 0.0f, ptfxscale, 0, 1, 0); //Starts the ptfx
                         if(color == true)
                         {
-                            Function.Call(Hash.SET_PARTICLE_FX_LOOPED_EVOLUTION, colorcode1, colorcode2, colorcode3);
+                            Function.Call(Hash.SET_PARTICLE_FX_LOOPED_COLOUR, ptfx, colorcode1, colorcode2, colorcode3, false);
                         }
                     }   
                     else
@@ -92,6 +94,11 @@ public class Burnout : Script
                         Function.Call(Hash.REQUEST_NAMED_PTFX_ASSET, "scr_carsteal4");
                
                    
+                }
+                else if (ptfx != 0)
+                {
+                    Function.Call(Hash.STOP_PARTICLE_FX_LOOPED, ptfx, false);
+                    ptfx = 0;
                 }
 
             }

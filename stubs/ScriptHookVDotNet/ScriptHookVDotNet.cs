@@ -1,4 +1,4 @@
-// A plain stand-in for GTA V with ScriptHookVDotNet v2, neither of which runs here.
+// A plain stand-in for GTA V with ScriptHookVDotNet v2.
 using GTA.Native;
 using IniParser;
 using System;
@@ -27,11 +27,11 @@ public class Script
     public static void Load()
     {
         Function.loaded.Clear();
+        Function.effects = 0;
         scripts = Directory.GetFiles("scripts", "*.dll").SelectMany(file => Assembly.LoadFrom(file).GetTypes())
             .Where(type => type.IsSubclassOf(typeof(Script))).Select(type => (Script)Activator.CreateInstance(type)).ToList();
     }
 
-    // enter, leave or wreck a car, or a key name; then a tick
     public static void Frame(string line)
     {
         if (line == "enter" || line == "leave")
