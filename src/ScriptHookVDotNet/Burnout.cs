@@ -12,7 +12,7 @@ public class Burnout : Script
         private bool BurnoutOn = false;
         private ScriptSettings config;
         private Keys toggleKey;
-        private bool OnBurnoutOf;
+        private bool VehBurnoutOn;
         private bool color = false;
         private float colorcode1;
         private float colorcode2;
@@ -52,9 +52,9 @@ public class Burnout : Script
                 {
                     BurnoutOn = false;
                 }
-                OnBurnoutOf = BurnoutOn && player.IsInVehicle();
+                VehBurnoutOn = BurnoutOn && player.IsInVehicle();
                 if (veh != null)
-                    Function.Call(Hash.SET_VEHICLE_BURNOUT, veh, OnBurnoutOf);//Toggle the burnout
+                    Function.Call(Hash.SET_VEHICLE_BURNOUT, veh, VehBurnoutOn);//Toggle the burnout
             }
 
             if (player != null && !player.IsInVehicle()) //If ped is not in vehicle 
